@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnableCitylights : MonoBehaviour
+{
+    public GameObject Zones;
+    public GameObject Citylights;
+    public GameObject MinimapStone;
+    
+    
+    void Start()
+    {
+        StartCoroutine(Example()); 
+
+    }
+
+    /// <summary>
+    /// Staggered start: the city lights and minimap object appear at 2 seconds, and the zones
+    /// appear at 4 seconds.
+    /// </summary>
+    IEnumerator Example()
+    {
+        yield return new WaitForSeconds(2);
+
+        Citylights.SetActive(true);
+
+        MinimapStone.SetActive(true);
+
+         yield return new WaitForSeconds(2);
+
+        Zones.SetActive(true);
+    }
+}

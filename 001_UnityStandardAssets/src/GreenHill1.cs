@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GreenHill1 : MonoBehaviour
+{
+    
+    public GameObject GreenHill; 
+    private bool insideTrigger;
+
+    void Start()
+    {
+
+    }
+
+    /// <summary>
+    /// Only "Player"-tagged colliders show the GreenHill label, and it hides 5 seconds after each
+    /// entry.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            insideTrigger = true;
+            
+            GreenHill.SetActive(true);  
+
+          StartCoroutine(showla());  
+
+        }
+    }
+
+    IEnumerator showla()
+    {
+        yield return new WaitForSeconds(5);
+
+        GreenHill.SetActive(false);
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class enablecitytime : MonoBehaviour
+{
+public GameObject Citylights;
+    void Start()
+    {
+        
+    StartCoroutine(Example());
+
+    }
+
+            /// <summary>
+            /// After 5 seconds, enables the time-event component on the object named "Citylights".
+            /// The lookup is by scene name, not through the Citylights field.
+            /// </summary>
+            IEnumerator Example()
+        {
+            yield return new WaitForSeconds(5); 
+
+        GameObject.Find("Citylights").GetComponent<UniStormTimeEventExample_Mobile>().enabled = true;
+    }
+}
