@@ -82,6 +82,7 @@ public class ER_PlayerController : MonoBehaviour
         slideTarget = GameObject.Find("Slide Target").transform;
         rb = GetComponent<Rigidbody>();
         playerMaterial.color = normalColor;
+        canShoot = true;
     }
 
     void Update()

@@ -24,6 +24,19 @@ public class SpeedCheck : MonoBehaviour
         speedText = GameObject.Find("Speed Text").GetComponent<UnityEngine.UI.Text>();
     }
 
+    /// <summary>
+    /// A "Player"-tagged collider entering the trigger sets off the camera.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            insideTrigger = true;
+
+            jobyhead();
+        }
+    }
+
     void jobyhead()
     {
     if (speedText.GetComponent<UnityEngine.UI.Text>().text == "31") 

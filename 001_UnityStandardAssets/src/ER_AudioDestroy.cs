@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AudioDestroy: MonoBehaviour {      //this class is to destroy the audio object
+public class ER_AudioDestroy: MonoBehaviour {      //this class is to destroy the audio object
 
     AudioSource audioRef;       //audiosource instance
 
