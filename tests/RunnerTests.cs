@@ -161,7 +161,7 @@ public class RunnerTests : SceneTest
         StartRun();
         Press("1");
         Assert.True(Playing("shoot"));
-        Assert.NotNull(GameObject.Find("Sound_Jump Sound"));
+        Assert.NotNull(GameObject.Find("Sound_Shoot Sound"));
         Assert.Null(GameObject.Find("Bend Projectile(Clone)"));
         Host.Run(0.2f);
         GameObject shot = GameObject.Find("Bend Projectile(Clone)");

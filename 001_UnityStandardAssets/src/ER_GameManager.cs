@@ -440,7 +440,7 @@ public class ER_GameManager : MonoBehaviour
         // Shoot sound...
         if (clipNumber == 4)
         {
-            sceneReference.emptyObject.name = "Sound_Jump Sound";
+            sceneReference.emptyObject.name = "Sound_Shoot Sound";
             sceneReference.emptyObject.AddComponent <ER_AudioDestroy>();
             sceneReference.emptyObject.GetComponent <AudioSource>().clip = audioClips.shootSound;
         }
