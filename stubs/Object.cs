@@ -2,7 +2,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -25,17 +24,14 @@ namespace UnityEngine
             if (!Host.pending.Contains(obj)) Host.pending.Add(obj);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Clone(original, source.transform.position, source.transform.rotation);
-        }
+        public static T Instantiate<T>(T original) where T : Object =>
+            Clone(original, Owner(original).transform.position, Owner(original).transform.rotation);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, position, rotation);
 
         static T Clone<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Owner(original);
             var map = new Dictionary<Object, Object>();
             GameObject copy = source.CopyTree(null, map);
             copy.name = source.name + "(Clone)";
@@ -44,6 +40,8 @@ namespace UnityEngine
             copy.RefreshTree();
             return (T)map[original];
         }
+
+        static GameObject Owner(Object original) => original as GameObject ?? ((Component)original).gameObject;
 
         public static T FindObjectOfType<T>() where T : Object => Host.SceneComponents().OfType<T>().FirstOrDefault();
 
