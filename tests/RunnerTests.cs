@@ -25,7 +25,7 @@ public class RunnerTests : SceneTest
 
     void Press(string key) { Host.KeyDown(key); Host.Step(); Host.KeyUp(key); }
     bool Playing(string clip) => scene.animationController.GetComponent<Animation>().IsPlaying(clip);
-    Collider Body => scene.player.GetComponent<CapsuleCollider>();
+    CapsuleCollider Body => scene.player.GetComponent<CapsuleCollider>();
     static Collider Tagged(string tag) => Go(tag, true, tag).AddComponent<BoxCollider>();
     int Score => int.Parse(scene.scoreText.text);
 
@@ -145,11 +145,11 @@ public class RunnerTests : SceneTest
         Transform follow = GameObject.Find("Player Model Follow Target").transform;
         float y = scene.player.position.y;
         Press("down");
-        Assert.Equal(1.5f, Body.GetComponent<CapsuleCollider>().height);
+        Assert.Equal(1.5f, Body.height);
         Assert.Equal(GameObject.Find("Slide Target").transform.position, follow.position);
         Assert.True(Playing("slide"));
         Host.Run(1.1f);
-        Assert.Equal(3, Body.GetComponent<CapsuleCollider>().height);
+        Assert.Equal(3, Body.height);
         Assert.Equal(y + 2, scene.player.position.y);
         Assert.Equal(GameObject.Find("Run Target").transform.position, follow.position);
         Assert.True(Playing("run"));
