@@ -45,6 +45,7 @@ public class ER_GameManager : MonoBehaviour
     /// </summary>
     public float resetTimer;
     public float newBendTimer;
+    private float xVelocity;
     private float yVelocity;
 
     public enum ControllerType
@@ -211,7 +212,7 @@ public class ER_GameManager : MonoBehaviour
 
                 // bendSmoothSpeed is the SmoothDamp smooth time, roughly the seconds it takes to
                 // reach the target. At 0 the bend jumps straight to it.
-                screenBendX = Mathf.SmoothDamp (screenBendX, targetBendX, ref yVelocity, bendSmoothSpeed);
+                screenBendX = Mathf.SmoothDamp (screenBendX, targetBendX, ref xVelocity, bendSmoothSpeed);
                 screenBendY = Mathf.SmoothDamp (screenBendY, targetBendY, ref yVelocity, bendSmoothSpeed);
 
                 // FindShader scans every renderer each frame, including inactive objects and ones
