@@ -32,7 +32,7 @@ public class ER_AnimationController : MonoBehaviour
 
     public void RunFromSlide()
     {
-        GetComponent<Animation>().CrossFade(runAnimationName);
+        Run();
     }
 
     public void Jump()
@@ -64,7 +64,7 @@ public class ER_AnimationController : MonoBehaviour
     {
         GetComponent<Animation>().CrossFade(shootAnimationName);
         yield return new WaitForSeconds(shootDuration);
-        GetComponent<Animation>().CrossFade(runAnimationName);
+        Run();
     }
 
     IEnumerator ReadyThenStart()
@@ -72,6 +72,6 @@ public class ER_AnimationController : MonoBehaviour
         GetComponent<Animation>().CrossFade(readyAnimationName);
         yield return new WaitForSeconds(readyDuration);
         levelManager.StartGame();
-        GetComponent<Animation>().CrossFade(runAnimationName);
+        Run();
     }
 }
