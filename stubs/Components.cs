@@ -131,6 +131,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         float played;
+        bool paused;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
@@ -139,10 +140,14 @@ namespace UnityEngine
         {
             if (clip == null) return;
             played = 0;
+            paused = false;
             isPlaying = true;
         }
 
-        public void Pause() => isPlaying = false;
+        public void Pause() { paused |= isPlaying; isPlaying = false; }
+
+        // Resumes only a source that Pause stopped, from where it was.
+        public void UnPause() { isPlaying |= paused; paused = false; }
 
         internal void Tick(float seconds)
         {

@@ -220,6 +220,7 @@ namespace UnityEngine
         }
 
         public void StartCoroutine(IEnumerator routine) => Host.Advance(new Host.Routine { owner = this, it = routine });
+        public void StopAllCoroutines() => Host.Stop(this);
     }
 
     public class Transform : Component

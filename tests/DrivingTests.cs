@@ -57,14 +57,17 @@ public class DrivingTests : SceneTest
     [Fact]
     public void B3_speed_camera()
     {
-        Go("Speed Text").AddComponent<Text>();
+        Text speed = Go("Speed Text").AddComponent<Text>();
         var check = Go("Speed Camera").AddComponent<SpeedCheck>();
         check.LoacationCanvas = Canvas();
         check.flashlight = Go("Flash", false);
         check.ShowSpeedingfine = Go("Fine", false);
         Host.Step();
         Enter(check, Go("Bus").AddComponent<BoxCollider>());
+        speed.text = "20";
+        Enter(check, Player());
         Assert.False(check.flashlight.activeSelf || check.ShowSpeedingfine.activeSelf);
+        speed.text = "31";
         Enter(check, Player());
         Assert.True(check.flashlight.activeSelf && check.ShowSpeedingfine.activeSelf);
         Assert.Equal(-1500, PlayerPrefs.GetInt("Currency"));

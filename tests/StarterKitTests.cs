@@ -437,6 +437,8 @@ public class StarterKitTests : SceneTest
         var music = Go("Music").AddComponent<AudioSource>();
         music.clip = AudioClip.Create("Music", 441000, 1, 44100, false);
         music.Play();
+        var stopped = Go("Stopped").AddComponent<AudioSource>();
+        stopped.clip = music.clip;
         Host.Step();
         Assert.Equal(54, menu.audioToggle.text.fontSize);
         Host.KeyDown("escape");
@@ -446,12 +448,17 @@ public class StarterKitTests : SceneTest
         Assert.True(menu.backgroundImage.gameObject.activeSelf && Shown(menu.restartButton) && Shown(menu.quitButton));
         menu.PauseButton();
         Assert.Equal(1, Time.timeScale);
-        Assert.True(music.isPlaying);
+        Assert.True(music.isPlaying && !stopped.isPlaying);
         Assert.False(menu.backgroundImage.gameObject.activeSelf || Shown(menu.restartButton));
         menu.OptionsButton();
         Assert.True(Shown(menu.backButton) && !Shown(menu.pauseButton));
         menu.BackButton();
         Assert.True(Shown(menu.pauseButton) && !Shown(menu.backButton));
+        menu.PauseButton();
+        menu.OptionsButton();
+        Host.KeyDown("escape");
+        Host.Step();
+        Assert.True(Shown(menu.pauseButton) && !Shown(menu.backButton) && !Shown(menu.restartButton) && Time.timeScale == 1);
         menu.QualityDown();
         Assert.Equal(("Q: Very Low", 0), (menu.qualityLabel.text.text, PlayerPrefs.GetInt("Quality")));
         menu.audioToggle.toggle.isOn = false;

@@ -24,8 +24,8 @@ public class CarIndicators : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the opposite button is disabled while a sequence runs, so a second press here starts a
-	/// second, overlapping coroutine.
+	/// Both buttons are disabled while a sequence runs, so a second press starts no overlapping
+	/// coroutine.
 	/// </summary>
 	public void ActiveLeftblink()
 
@@ -45,9 +45,10 @@ public class CarIndicators : MonoBehaviour
 	IEnumerator Leftblink()
 
 	{
-		// The opposite button is found by its scene name and disabled until the sequence ends, so
-		// both signals never run at once. Renaming that object breaks this lookup.
+		// Both buttons are found by their scene names and disabled until the sequence ends, so
+		// two sequences never run at once. Renaming either object breaks this lookup.
 		GameObject.Find("Rightblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
+		GameObject.Find("Lefttblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
 
 		blinkersound.SetActive(true);
 		
@@ -107,6 +108,7 @@ public class CarIndicators : MonoBehaviour
 		blinkersound.SetActive(false);
 
 		GameObject.Find("Rightblinker").GetComponent<UnityEngine.UI.Button>().enabled = true;
+		GameObject.Find("Lefttblinker").GetComponent<UnityEngine.UI.Button>().enabled = true;
 	}
 
 
@@ -116,8 +118,9 @@ public class CarIndicators : MonoBehaviour
 	IEnumerator Rightblink()
 
 	{
-		// The left button is locked by its scene name "Lefttblinker" until this sequence finishes.
+		// Both buttons, the left one by its scene name "Lefttblinker", are locked until this sequence finishes.
 		GameObject.Find("Lefttblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
+		GameObject.Find("Rightblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
 
 
 		blinkersound.SetActive(true);
@@ -185,5 +188,6 @@ public class CarIndicators : MonoBehaviour
 		blinkersound.SetActive(false);
 
 		GameObject.Find("Lefttblinker").GetComponent<UnityEngine.UI.Button>().enabled = true;
+		GameObject.Find("Rightblinker").GetComponent<UnityEngine.UI.Button>().enabled = true;
 	}
 }

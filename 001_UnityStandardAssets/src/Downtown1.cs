@@ -24,14 +24,14 @@ public class Downtown1 : MonoBehaviour
             
             Downtown.SetActive(true);  
 
+            StopAllCoroutines();
             StartCoroutine(showla());  
 
         }
     }
 
     /// <summary>
-    /// Each entry starts its own timer, so re-entering within 5 seconds does not extend the earlier
-    /// hide time.
+    /// Each entry stops the earlier timer, so the label hides 5 seconds after the latest entry.
     /// </summary>
     IEnumerator showla()
     {

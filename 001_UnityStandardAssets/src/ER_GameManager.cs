@@ -177,7 +177,7 @@ public class ER_GameManager : MonoBehaviour
             }
 
             // Load quality level.
-            int qualityLevel = PlayerPrefs.GetInt("Quality");
+            int qualityLevel = PlayerPrefs.GetInt("Quality", QualitySettings.GetQualityLevel());
             QualitySettings.SetQualityLevel(qualityLevel, true);
             // The label reads the level back from QualitySettings instead of using the stored
             // number, so it names the level actually applied.
@@ -504,7 +504,7 @@ public class ER_GameManager : MonoBehaviour
         AudioSource[] allAudio = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
         for (int i = 0; i < allAudio.Length; i++)
         {
-            allAudio[i].Play();
+            allAudio[i].UnPause();
         }
     }
 

@@ -195,6 +195,9 @@ public class ER_PlayerController : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        // Triggers still reach a disabled script, so a dead player ignores them.
+        if (!enabled) return;
+
         // Enemies and obstacles kill only when not invincible. An "Enemy Pit" kills even during
         // invincibility.
         if (!invincible)
@@ -302,7 +305,7 @@ public class ER_PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shooting is blocked while sliding, but the keyboard path in GetPlayerInput skips this check.
+    /// Shooting is blocked while sliding, on the keyboard path in GetPlayerInput too.
     /// </summary>
     public void PlayerShoot()
     {
@@ -353,7 +356,7 @@ public class ER_PlayerController : MonoBehaviour
         {
             MoveRight();
         }
-        if(Input.GetKeyDown("1") && canShoot == true)
+        if(Input.GetKeyDown("1") && canShoot == true && !sliding)
         {
             canShoot = false;
             shooting = true;

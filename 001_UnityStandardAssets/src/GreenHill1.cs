@@ -26,6 +26,7 @@ public class GreenHill1 : MonoBehaviour
             
             GreenHill.SetActive(true);  
 
+          StopAllCoroutines();
           StartCoroutine(showla());  
 
         }

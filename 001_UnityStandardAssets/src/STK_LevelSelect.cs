@@ -135,7 +135,7 @@ public class STK_LevelSelect : MonoBehaviour
     /// </summary>
     private void MoveScrollBar()
     {
-        if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+        if ((Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
         {
             if (Input.mousePosition.x >= scrollbarPosition_X)
             {

@@ -61,9 +61,8 @@ public class STK_MainMenuAutoScale : MonoBehaviour {
 		{
 			audioToggle.toggle.isOn = true;
 		}
-		// With no saved key GetInt returns 0, so a first run starts at the lowest quality level.
-		// Passing true also applies expensive changes such as anti-aliasing.
-		int tmpQuality = PlayerPrefs.GetInt("Quality");
+		// With no saved key the current quality level is kept. Passing true also applies expensive changes such as anti-aliasing.
+		int tmpQuality = PlayerPrefs.GetInt("Quality", QualitySettings.GetQualityLevel());
 		QualitySettings.SetQualityLevel(tmpQuality, true);
 		// The label is built from the level read back after setting it. For example, prefix
 		// "Quality: " and level name "Good" gives "Quality: Good".

@@ -59,7 +59,7 @@ public class STK_Pause : MonoBehaviour {
 		{
 			audioToggle.toggle.isOn = true;
 		}
-		int tmpQuality = PlayerPrefs.GetInt("Quality");
+		int tmpQuality = PlayerPrefs.GetInt("Quality", QualitySettings.GetQualityLevel());
 		QualitySettings.SetQualityLevel(tmpQuality, true);
 		qualityString = qualityTextPrefix + QualitySettings.names[QualitySettings.GetQualityLevel()];
 		qualityLabel.text.text = qualityString;
@@ -85,11 +85,12 @@ public class STK_Pause : MonoBehaviour {
 		quitButton.button.gameObject.SetActive(true);
 	}
 	/// <summary>
-	/// Reverses PauseGame: hides the pause panel, sets the time scale back to 1 and starts the
-	/// audio sources.
+	/// Reverses PauseGame: closes the options panel, hides the pause panel, sets the time scale
+	/// back to 1 and resumes the paused audio sources.
 	/// </summary>
 	void ResumeGame ()
 	{
+		BackButton();
 		optionsButton.button.gameObject.SetActive(false);
 		restartButton.button.gameObject.SetActive(false);
 		mainMenuButton.button.gameObject.SetActive(false);
@@ -119,7 +120,7 @@ public class STK_Pause : MonoBehaviour {
 		
 		for (int i = 0; i < audioSources.Length; i++)
 		{
-			audioSources[i].Play();
+			audioSources[i].UnPause();
 		}
 	}
 	#endregion

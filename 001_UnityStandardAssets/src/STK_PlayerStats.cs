@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// ExecuteInEditMode runs Start and LateUpdate in the editor too, so the bars follow the inspector
-/// values and the health check in UpdateGUI runs there as well.
+/// values; the health check in UpdateGUI waits for play mode.
 /// </summary>
 [ExecuteInEditMode]
 public class STK_PlayerStats : MonoBehaviour
@@ -302,7 +302,7 @@ public class STK_PlayerStats : MonoBehaviour
                                                                                                                     // this string can then be displayed in the text component.
                                                                                                                     // N0 will remove the decimals in the Displayed Health placement
 
-        if (currentHealth <= 0)             // if the health is at 0 or below
+        if (currentHealth <= 0 && Application.isPlaying)             // if the health is at 0 or below, in play mode only
         {
             Die();                      // die function takeover
         }

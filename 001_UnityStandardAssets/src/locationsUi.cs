@@ -25,6 +25,7 @@ public class locationsUi : MonoBehaviour
                 
                 CityHieghts.SetActive(true);   
 
+              StopAllCoroutines();
               StartCoroutine(showla());  
 
             }

@@ -25,7 +25,7 @@ public class SpeedCheck : MonoBehaviour
     }
 
     /// <summary>
-    /// A "Player"-tagged collider entering the trigger sets off the camera.
+    /// A "Player"-tagged collider entering the trigger sets off the camera when the speed text reads "31".
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -41,9 +41,6 @@ public class SpeedCheck : MonoBehaviour
     {
     if (speedText.GetComponent<UnityEngine.UI.Text>().text == "31") 
     {
-        
-    }
-
         Debug.Log("speeding");
 
         flashlight.SetActive(true);
@@ -53,6 +50,7 @@ public class SpeedCheck : MonoBehaviour
         LoacationCanvas.GetComponent<PlayerMoney>().subtractMoney (2500);
 
         StartCoroutine(flash());
+    }
     }
     /// <summary>
     /// Hides the flash and the fine notice 3 seconds after they were shown.
