@@ -118,7 +118,8 @@ public class CarIndicators : MonoBehaviour
 	IEnumerator Rightblink()
 
 	{
-		// Both buttons, the left one by its scene name "Lefttblinker", are locked until this sequence finishes.
+		// Both buttons, the left one by its scene name "Lefttblinker", are locked until this
+		// sequence finishes.
 		GameObject.Find("Lefttblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
 		GameObject.Find("Rightblinker").GetComponent<UnityEngine.UI.Button>().enabled = false;
 

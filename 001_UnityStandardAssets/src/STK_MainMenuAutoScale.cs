@@ -61,7 +61,8 @@ public class STK_MainMenuAutoScale : MonoBehaviour {
 		{
 			audioToggle.toggle.isOn = true;
 		}
-		// With no saved key the current quality level is kept. Passing true also applies expensive changes such as anti-aliasing.
+		// With no saved key the current quality level is kept. Passing true also applies expensive
+		// changes such as anti-aliasing.
 		int tmpQuality = PlayerPrefs.GetInt("Quality", QualitySettings.GetQualityLevel());
 		QualitySettings.SetQualityLevel(tmpQuality, true);
 		// The label is built from the level read back after setting it. For example, prefix
