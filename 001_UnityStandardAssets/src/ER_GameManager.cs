@@ -375,7 +375,7 @@ public class ER_GameManager : MonoBehaviour
         // its x and flattening y to 0. For example, a last section at z = 200 puts the next at z =
         // 300. Section prefabs need to be 100 units long to join without gaps or overlaps.
         Vector3 ePos = new Vector3(sceneReference.tmpPlatform.transform.localPosition.x, 0, sceneReference.tmpPlatform.transform.localPosition.z + 100);
-        sceneReference.tmpPlatform = Instantiate(eObj, ePos, eRot) as GameObject;
+        sceneReference.tmpPlatform = Instantiate(eObj, ePos, eRot);
         // Parenting after Instantiate keeps the world position computed above. That position was
         // built from local coordinates, so the two match only while the container sits at the
         // origin without rotation or scale.

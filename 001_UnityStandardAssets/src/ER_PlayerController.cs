@@ -330,7 +330,7 @@ public class ER_PlayerController : MonoBehaviour
         animationController.Shoot();
         levelManager.PlayAudioClip(4);
         yield return new WaitForSeconds(projectileSpawnDelay);
-        Rigidbody bullet = Instantiate(projectilePrefab, projectileSpawnPoint.position, projectileSpawnPoint.rotation) as Rigidbody;
+        Rigidbody bullet = Instantiate(projectilePrefab, projectileSpawnPoint.position, projectileSpawnPoint.rotation);
         bullet.AddForce(transform.forward * projectileSpeed);
     }
 

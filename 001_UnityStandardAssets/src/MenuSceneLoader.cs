@@ -13,7 +13,7 @@ public class MenuSceneLoader : MonoBehaviour
     void Awake()
     {
         if (m_Go == null)
-            m_Go = (GameObject)Instantiate(menuUI);
+            m_Go = Instantiate(menuUI);
 
     }
 }

@@ -225,7 +225,7 @@ public class STK_PlayerStats : MonoBehaviour
         x = Mathf.Clamp(x, 0.05f, 0.95f);       // clamps the x,y axis between 0.05f, 0.95f
         y = Mathf.Clamp(y, 0.05f, 0.9f);
 
-        Transform spawnPts = Instantiate(characterFrameUI.FloatingHealthText, new Vector3(x,y,0f), Quaternion.identity) as Transform;
+        Transform spawnPts = Instantiate(characterFrameUI.FloatingHealthText, new Vector3(x,y,0f), Quaternion.identity);
         // N0 rounds to whole numbers, e.g. 2.6 shows as "3".
         spawnPts.GetComponent<GUIText>().text = points.ToString("N0");      // N0 removes the decimals
     }
@@ -235,7 +235,7 @@ public class STK_PlayerStats : MonoBehaviour
         x = Mathf.Clamp(x, 0.05f, 0.95f);       // clamps the x,y axis between 0.05f, 0.95f
         y = Mathf.Clamp(y, 0.05f, 0.9f);
 
-        Transform spawnPts = Instantiate(characterFrameUI.FloatingDamageText, new Vector3(x,y,0f), Quaternion.identity) as Transform;
+        Transform spawnPts = Instantiate(characterFrameUI.FloatingDamageText, new Vector3(x,y,0f), Quaternion.identity);
         spawnPts.GetComponent<GUIText>().text = points.ToString("N0");
     }
 
@@ -244,7 +244,7 @@ public class STK_PlayerStats : MonoBehaviour
         x = Mathf.Clamp(x, 0.05f, 0.95f);       // clamps the x,y axis between 0.05f, 0.95f
         y = Mathf.Clamp(y, 0.05f, 0.9f);
 
-        Transform spawnPts = Instantiate(characterFrameUI.FloatingExperienceText, new Vector3(x, y, 0f), Quaternion.identity) as Transform;
+        Transform spawnPts = Instantiate(characterFrameUI.FloatingExperienceText, new Vector3(x, y, 0f), Quaternion.identity);
         spawnPts.GetComponent<GUIText>().text = points.ToString("N0");
     }
 
@@ -253,7 +253,7 @@ public class STK_PlayerStats : MonoBehaviour
         x = Mathf.Clamp(x, 0.05f, 0.95f);       // clamps the x,y axis between 0.05f, 0.95f
         y = Mathf.Clamp(y, 0.05f, 0.9f);
 
-        Transform spawnPts = Instantiate(characterFrameUI.FloatingCurrencyText, new Vector3(x, y, 0f), Quaternion.identity) as Transform;
+        Transform spawnPts = Instantiate(characterFrameUI.FloatingCurrencyText, new Vector3(x, y, 0f), Quaternion.identity);
         spawnPts.GetComponent<GUIText>().text = points.ToString();
     }
 
@@ -262,7 +262,7 @@ public class STK_PlayerStats : MonoBehaviour
         x = Mathf.Clamp(x, 0.05f, 0.95f);       // clamps the x,y axis between 0.05f, 0.95f
         y = Mathf.Clamp(y, 0.05f, 0.9f);
 
-        Transform spawnPts = Instantiate(characterFrameUI.FloatingSpecialText, new Vector3(x,y,0f), Quaternion.identity) as Transform;
+        Transform spawnPts = Instantiate(characterFrameUI.FloatingSpecialText, new Vector3(x,y,0f), Quaternion.identity);
         spawnPts.GetComponent<GUIText>().text = points.ToString();
     }
 

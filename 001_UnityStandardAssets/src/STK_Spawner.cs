@@ -59,7 +59,7 @@ public class STK_Spawner : MonoBehaviour
         {
             // spawnCheck keeps only the newest copy, so earlier copies can still be alive when a
             // respawn starts.
-            spawnCheck = Instantiate(spawnObject, spawnPoint.transform.position, spawnPoint.transform.rotation) as Transform;
+            spawnCheck = Instantiate(spawnObject, spawnPoint.transform.position, spawnPoint.transform.rotation);
             // The wait also follows the last spawn: spawnTotal 3 and timeBetweenSpawn 2 spawn at
             // 0, 2 and 4 s and end the round at 6 s.
             yield return new WaitForSeconds(timeBetweenSpawn);

@@ -36,7 +36,7 @@ public class DriverXPTracker : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.skin = mySkin;
-        GUI.Label(new Rect(10f, 30f, 500f, 200f), DriverXPText.ToString());
+        GUI.Label(new Rect(10f, 30f, 500f, 200f), DriverXPText);
     }
 
     public virtual void Main()

@@ -14,7 +14,7 @@ public class soundtrigger : MonoBehaviour
     public virtual void OnTriggerEnter()
     {
         // Every entry spawns another copy of SoundFile at this trigger's position and rotation.
-        GameObject newSound = (GameObject)(UnityEngine.Object.Instantiate(SoundFile, this.transform.position, this.transform.rotation));
+        UnityEngine.Object.Instantiate(SoundFile, this.transform.position, this.transform.rotation);
     }
 
     public virtual void Main()
