@@ -25,7 +25,7 @@ public class Downtown1 : MonoBehaviour
             Downtown.SetActive(true);  
 
             StopAllCoroutines();
-            StartCoroutine(showla());  
+            StartCoroutine(HideLabel());  
 
         }
     }
@@ -33,7 +33,7 @@ public class Downtown1 : MonoBehaviour
     /// <summary>
     /// Each entry stops the earlier timer, so the label hides 5 seconds after the latest entry.
     /// </summary>
-    IEnumerator showla()
+    IEnumerator HideLabel()
     {
         yield return new WaitForSeconds(5);
 

@@ -29,7 +29,7 @@ public class DrivingOffences : MonoBehaviour
      
            LoacationCanvas.GetComponent<PlayerMoney>().subtractMoney (2500);
 
-        StartCoroutine(showenformementcam());
+        StartCoroutine(HideFine());
 
         }
     }
@@ -37,7 +37,7 @@ public class DrivingOffences : MonoBehaviour
     /// <summary>
     /// Hides the fine notice 2 seconds after the entry.
     /// </summary>
-    IEnumerator showenformementcam()
+    IEnumerator HideFine()
     {
         yield return new WaitForSeconds(2);
 

@@ -10,7 +10,7 @@ public class EnableCitylights : MonoBehaviour
     
     void Start()
     {
-        StartCoroutine(Example()); 
+        StartCoroutine(EnableLater()); 
 
     }
 
@@ -18,7 +18,7 @@ public class EnableCitylights : MonoBehaviour
     /// Staggered start: the city lights and minimap object appear at 2 seconds, and the zones
     /// appear at 4 seconds.
     /// </summary>
-    IEnumerator Example()
+    IEnumerator EnableLater()
     {
         yield return new WaitForSeconds(2);
 

@@ -27,12 +27,12 @@ public class GreenHill1 : MonoBehaviour
             GreenHill.SetActive(true);  
 
           StopAllCoroutines();
-          StartCoroutine(showla());  
+          StartCoroutine(HideLabel());  
 
         }
     }
 
-    IEnumerator showla()
+    IEnumerator HideLabel()
     {
         yield return new WaitForSeconds(5);
 

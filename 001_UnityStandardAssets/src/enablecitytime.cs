@@ -8,7 +8,7 @@ public GameObject Citylights;
     void Start()
     {
         
-    StartCoroutine(Example());
+    StartCoroutine(EnableLater());
 
     }
 
@@ -16,7 +16,7 @@ public GameObject Citylights;
             /// After 5 seconds, enables the time-event component on the object named "Citylights".
             /// The lookup is by scene name, not through the Citylights field.
             /// </summary>
-            IEnumerator Example()
+            IEnumerator EnableLater()
         {
             yield return new WaitForSeconds(5); 
 

@@ -26,12 +26,12 @@ public class locationsUi : MonoBehaviour
                 CityHieghts.SetActive(true);   
 
               StopAllCoroutines();
-              StartCoroutine(showla());  
+              StartCoroutine(HideLabel());  
 
             }
         }
     
-        IEnumerator showla()
+        IEnumerator HideLabel()
         {
             yield return new WaitForSeconds(5);
 

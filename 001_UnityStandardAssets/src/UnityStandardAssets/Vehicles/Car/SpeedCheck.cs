@@ -33,11 +33,11 @@ public class SpeedCheck : MonoBehaviour
         {
             insideTrigger = true;
 
-            jobyhead();
+            CheckSpeed();
         }
     }
 
-    void jobyhead()
+    void CheckSpeed()
     {
     if (speedText.GetComponent<UnityEngine.UI.Text>().text == "31") 
     {
