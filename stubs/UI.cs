@@ -54,12 +54,12 @@ namespace UnityEngine.SceneManagement
 
 namespace Boo.Lang.Runtime
 {
-    // Placeholder for the UnityScript runtime that 002_part's files import.
+    // Placeholder for the UnityScript runtime that the UnityScript-born files import.
     internal class Placeholder { }
 }
 
 namespace UnityScript.Lang
 {
-    // Placeholder for the UnityScript runtime that 002_part's files import.
+    // Placeholder for the UnityScript runtime that the UnityScript-born files import.
     internal class Placeholder { }
 }

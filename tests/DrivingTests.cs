@@ -5,7 +5,8 @@ using UnityStandardAssets.SceneUtils;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
-// The driving game's scene scripts, the scene tools and 002_part.
+// The driving game's scene scripts, the scene tools, the driver's XP and the level and sound
+// triggers.
 public class DrivingTests : SceneTest
 {
     // LoacationCanvas with its PlayerMoney, over a saved balance of 1000.
